@@ -1,0 +1,32 @@
+using UnityEngine;
+using UnityEngine.Advertisements;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+// The engine stand-in's state is shared, so tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts from a fresh install on the example's scenes, as the example joins them, with ads
+/// off (the purchase flag, set by the test's own call) unless the test turns them on.
+/// </summary>
+public abstract class Play
+{
+    protected Play()
+    {
+        PlayerPrefs.DeleteAll();
+        PlayerPrefs.SetInt("AdsOff", 1);
+        Time.timeScale = 1;
+        Advertisement.initialized = false;
+        Advertisement.result = ShowResult.Finished;
+        Scenes.Setup();
+    }
+
+    protected static void Load(string scene)
+    {
+        SceneManager.LoadScene(scene);
+        Engine.Step(Scenes.Frame);
+    }
+
+    protected static T Find<T>(string name) where T : Component => Scenes.Find(name).GetComponent<T>();
+}
