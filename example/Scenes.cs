@@ -50,7 +50,7 @@ public static class Scenes
         foreach (MonoBehaviour script in scripts) Wire(script);
     }
 
-    /// <summary>Falling straight crashes on the Enemy at y -300; an early sideways swipe misses it and reaches End.</summary>
+    /// <summary>Falling straight crashes on the Enemy at y -300; an early swipe to the left misses it and reaches End.</summary>
     static void Level()
     {
         GameObject player = Make("Player", "Player");
@@ -67,10 +67,10 @@ public static class Scenes
             Make("Camera" + (i == 0 ? "" : i)).SetActive(false);
         }
         Box("Enemy", new Vector3(0, -300, 0), new Vector3(10, 10, 10));
-        Levizje levizje = Add<Levizje>(Box("Enemy", new Vector3(-20, -250, 0), new Vector3(4, 4, 4)));
+        Levizje levizje = Add<Levizje>(Box("Enemy", new Vector3(10, -250, 0), new Vector3(4, 4, 4)));
         levizje.gameObject.AddComponent<Rigidbody>();
         levizje.speed = 5;
-        levizje.target = new[] { Make("Target1", at: new Vector3(-20, -250, 0)).transform, Make("Target2", at: new Vector3(-10, -250, 0)).transform };
+        levizje.target = new[] { Make("Target1", at: new Vector3(10, -250, 0)).transform, Make("Target2", at: new Vector3(20, -250, 0)).transform };
         Box("Level5", new Vector3(0, -100, 0), new Vector3(100, 4, 100)).GetComponent<BoxCollider>().isTrigger = true;
         Box("End", new Vector3(0, -400, 0), new Vector3(200, 10, 200));
     }
