@@ -26,7 +26,11 @@ public class EndlessModeCollision : MonoBehaviour
             // movement also stops repeat hits and starts the coroutine once.
             playermov.enabled = false;
             Instantiate(Explosion, transform.position, transform.rotation);
-            
+            // The distance run is the high score the menu shows, when it beats the stored one.
+            if (transform.position.z > PlayerPrefs.GetFloat("Score"))
+            {
+                PlayerPrefs.SetFloat("Score", transform.position.z);
+            }
             GameOverPanel.SetActive(true);
             StartCoroutine(ShowBonusAd());
         }

@@ -105,14 +105,14 @@ public class GameManager : MonoBehaviour
     public void Resume()
     {
         MenuPanel.SetActive(false);
-        gameispaused = true;
+        gameispaused = false;
         Time.timeScale = 1f;
     }
 
     public void Pause()
     {
         MenuPanel.SetActive(true);
-        gameispaused = false;
+        gameispaused = true;
         Time.timeScale = 0f;
     }
 
@@ -169,6 +169,21 @@ public class GameManager : MonoBehaviour
             SceneManager.LoadScene("Endless Mode");
         }
         
+    }
+
+
+    public void EndTutorial()
+    {
+        // The tutorial's end button: marks it done and carries on to where the player was going.
+        PlayerPrefs.SetInt("tutorial", 1);
+        if (PlayerPrefs.GetInt("Endless_Tutorial_Mode") == 1)
+        {
+            SceneManager.LoadScene("Endless Mode");
+        }
+        else
+        {
+            LoadStartScene();
+        }
     }
 
 

@@ -32,6 +32,7 @@ public class InterstialAdMob : MonoBehaviour
         string adUnitId = "YOUR_ADMOB_INTERSTITIAL_AD_UNIT_ID";
 
         interstitial = new InterstitialAd(adUnitId);
+        interstitial.OnAdLoaded += (sender, args) => OpenAds();
         interstitial.LoadAd(CreateAdRequest());
     }
 
