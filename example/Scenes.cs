@@ -88,7 +88,7 @@ public static class Scenes
             Box("EndlessEnemy", Vector3.zero, new Vector3(10, 20, 10), "Tile0"),
             Box("EndlessEnemy", Vector3.zero, new Vector3(30, 20, 10), "Tile1"),
         };
-        LevizjeEndless levizje = Add<LevizjeEndless>(Box("EndlessEnemy", new Vector3(20, 0, 300), new Vector3(4, 4, 4), "Mover"));
+        LevizjeEndless levizje = Add<LevizjeEndless>(Box("EndlessEnemy", new Vector3(20, 0, 300), new Vector3(4, 4, 4)));
         levizje.gameObject.AddComponent<Rigidbody>();
         levizje.speed = 10;
         levizje.target = new[] { Make("Target1", at: new Vector3(20, 0, 300)).transform, Make("Target2", at: new Vector3(40, 0, 300)).transform };

@@ -1,5 +1,7 @@
+using System.Collections.Generic;
 using GoogleMobileAds.Api;
 using UnityEngine;
+using UnityEngine.Advertisements;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
@@ -7,6 +9,76 @@ using Xunit;
 public class MenuTests : Play
 {
     static string Scene => SceneManager.GetActiveScene().name;
+
+    [Fact]
+    public void FirstLaunchChoosesCharacterOneAndLaterLaunchesKeepTheChoice()
+    {
+        Load("Start");
+        Assert.Equal(1, PlayerPrefs.GetInt("PlayerShop"));
+        Assert.Equal(1, PlayerPrefs.GetInt("StartPlayer"));
+        PlayerPrefs.SetInt("PlayerShop", 4);
+        Load("Start");
+        Assert.Equal(4, PlayerPrefs.GetInt("PlayerShop"));
+    }
+
+    [Fact]
+    public void PlayRoutesToTheTutorialThenLevel1OnceThenTheSavedLevel()
+    {
+        Load("Start");
+        Scenes.Press("LoadStartScene");
+        Assert.Equal("Tutorial", Scene);
+        PlayerPrefs.SetInt("tutorial", 1);
+        Scenes.Press("Menu");
+        Scenes.Press("LoadStartScene");
+        Assert.Equal("Level1", Scene);
+        Scenes.Press("NextLevel");
+        Scenes.Press("Menu");
+        Scenes.Press("LoadStartScene");
+        Assert.Equal("Level2", Scene);
+    }
+
+    [Fact]
+    public void EndlessButtonSendsNewPlayersThroughTheTutorial()
+    {
+        Load("Start");
+        Scenes.Press("EndlessModeLevel");
+        Assert.Equal("Tutorial", Scene);
+        Assert.Equal(1, PlayerPrefs.GetInt("Endless_Tutorial_Mode"));
+        PlayerPrefs.SetInt("tutorial", 1);
+        Scenes.Press("Menu");
+        Scenes.Press("EndlessModeLevel");
+        Assert.Equal("Endless Mode", Scene);
+    }
+
+    [Fact]
+    public void DeletePlayerPrefsRemovesEveryKey()
+    {
+        Load("Level1");
+        Scenes.Press("DeletePlayerPrefs");
+        Assert.Equal(0, PlayerPrefs.Count);
+    }
+
+    [Fact]
+    public void UnityInterstitialOnEveryFifthStartPausesAndBannersOnEveryStart()
+    {
+        PlayerPrefs.SetInt("AdsOff", 0);
+        int banners = BannerView.requests;
+        List<int> shown = StartsThatRaise(() => Advertisement.shows, "Level1", 10);
+        Assert.Equal(2, shown.Count);
+        Assert.Equal(5, shown[1] - shown[0]);
+        Assert.Equal(banners + 10, BannerView.requests);
+        int shows = Advertisement.shows;
+        banners = BannerView.requests;
+        Find<GameManager>("GameManager").MenuPanel = null;
+        Find<GameManager>("GameManager").ShowAd();
+        Assert.Equal(shows, Advertisement.shows);
+        PlayerPrefs.SetInt("AdsOff", 1);
+        Advertisement.initialized = false;
+        for (int start = 0; start < 5; start++) Load("Level1");
+        Assert.Equal(shows, Advertisement.shows);
+        Assert.Equal(banners, BannerView.requests);
+        Assert.False(Advertisement.initialized);
+    }
 
     [Fact]
     public void HighScoreIsTheBestEndlessRunShownTruncated()
@@ -36,8 +108,9 @@ public class MenuTests : Play
         Assert.Equal(1, Time.timeScale);
         Assert.False(GameManager.gameispaused);
         Scenes.Press("Pause");
-        Scenes.Press("Menu");
+        Find<GameManager>("GameManager").Menu();
         Assert.Equal(1, Time.timeScale);
+        Engine.Step(Scenes.Frame);
         Assert.Equal("Start", Scene);
         Scenes.Press("Quit");
         Assert.True(Application.quitRequested);
@@ -64,17 +137,53 @@ public class MenuTests : Play
     public void AdMobInterstitialIsRequestedEverySecondStartAndShownPaused()
     {
         PlayerPrefs.SetInt("AdsOff", 0);
-        int requests = InterstitialAd.requests, shows = InterstitialAd.shows;
-        for (int start = 0; start < 2; start++)
-        {
-            Load("Start");
-            if (InterstitialAd.requests > requests) Assert.Equal(0, Time.timeScale);
-            Scenes.Press("Resume");
-        }
-        Assert.Equal(requests + 1, InterstitialAd.requests);
-        Assert.Equal(shows + 1, InterstitialAd.shows);
+        int requests = InterstitialAd.requests;
+        List<int> shown = StartsThatRaise(() => InterstitialAd.shows, "Start", 4);
+        Assert.Equal(2, shown.Count);
+        Assert.Equal(2, shown[1] - shown[0]);
+        Assert.Equal(requests + 2, InterstitialAd.requests);
+        requests = InterstitialAd.requests;
         PlayerPrefs.SetInt("AdsOff", 1);
         for (int start = 0; start < 2; start++) Load("Start");
-        Assert.Equal(requests + 1, InterstitialAd.requests);
+        Assert.Equal(requests, InterstitialAd.requests);
+    }
+
+    static int StartsUntilRatePrompt()
+    {
+        for (int start = 1; start <= 12; start++)
+        {
+            Load("Start");
+            if (Scenes.Find("RateUs").activeSelf)
+            {
+                Assert.Equal(0, Time.timeScale);
+                return start;
+            }
+        }
+        return 0;
+    }
+
+    [Fact]
+    public void RatePromptEverySixthStartUntilRatedOrNever()
+    {
+        Assert.InRange(StartsUntilRatePrompt(), 1, 6);
+        Scenes.Press("NotNow");
+        Assert.False(Scenes.Find("RateUs").activeSelf);
+        Assert.Equal(1, Time.timeScale);
+        Assert.Equal(6, StartsUntilRatePrompt());
+        Scenes.Press("NoNever");
+        Assert.Equal(1, Time.timeScale);
+        Assert.Equal(0, StartsUntilRatePrompt());
+        Assert.Equal(0, PlayerPrefs.GetInt("UNl_Rate_Game"));
+    }
+
+    [Fact]
+    public void RatingOpensTheStorePageAndUnlocks()
+    {
+        Assert.InRange(StartsUntilRatePrompt(), 1, 6);
+        Scenes.Press("OpenUrl");
+        Assert.False(Scenes.Find("RateUs").activeSelf);
+        Assert.Equal(1, Time.timeScale);
+        Assert.Equal(1, PlayerPrefs.GetInt("UNl_Rate_Game"));
+        Assert.Equal(0, StartsUntilRatePrompt());
     }
 }

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using UnityEngine.SceneManagement;
@@ -26,6 +28,22 @@ public abstract class Play
     {
         SceneManager.LoadScene(scene);
         Engine.Step(Scenes.Frame);
+    }
+
+    /// <summary>Starts the scene again and again; returns the starts (from 1) that raised the count, each paused.</summary>
+    protected static List<int> StartsThatRaise(Func<int> count, string scene, int starts)
+    {
+        List<int> raised = new List<int>();
+        for (int start = 1; start <= starts; start++)
+        {
+            int before = count();
+            Load(scene);
+            if (count() == before) continue;
+            raised.Add(start);
+            Assert.Equal(0, Time.timeScale);
+            Scenes.Press("Resume");
+        }
+        return raised;
     }
 
     protected static T Find<T>(string name) where T : Component => Scenes.Find(name).GetComponent<T>();
