@@ -42,8 +42,11 @@ public static class Scenes
         {
             Make("Explosion", prefab: true).AddComponent<Destry>();
             Add<BonusAds>(made["AdsPanel"]);
-            if (scene == "Endless Mode") Endless();
-            else Level();
+            GameObject player = Make("Player", "Player");
+            player.AddComponent<CharacterController>();
+            player.AddComponent<MeshRenderer>();
+            if (scene == "Endless Mode") Endless(player);
+            else Level(player);
         }
         if (scene == "Level2") Add<FinalLevelColor>(camera).ObstacleCol = new Material();
         else Add<ChangeColor>(camera);
@@ -51,11 +54,8 @@ public static class Scenes
     }
 
     /// <summary>Falling straight crashes on the Enemy at y -300; an early swipe to the left misses it and reaches End.</summary>
-    static void Level()
+    static void Level(GameObject player)
     {
-        GameObject player = Make("Player", "Player");
-        player.AddComponent<CharacterController>();
-        player.AddComponent<MeshRenderer>();
         Add<PlayerMovment>(player);
         Add<PlayerCollision>(player);
         Make("TimeShow").AddComponent<Text>();
@@ -76,11 +76,8 @@ public static class Scenes
     }
 
     /// <summary>Every tile blocks a straight run at its start; a swipe up climbs over them. One obstacle moves beside the track.</summary>
-    static void Endless()
+    static void Endless(GameObject player)
     {
-        GameObject player = Make("Player", "Player");
-        player.AddComponent<CharacterController>();
-        player.AddComponent<MeshRenderer>();
         Add<PlayerMovmentEndlessMode>(player);
         Add<EndlessModeCollision>(player);
         Add<StartSpawner>(Make("StartSpawner")).tilePrefabs = new[]
