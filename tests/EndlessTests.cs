@@ -11,7 +11,7 @@ public class EndlessTests : Play
     [Fact]
     public void PlayerRunsForwardSteersAndTheTrackIsLaidAhead()
     {
-        Load("Endless Mode");
+        Enter("Endless Mode");
         Transform player = Scenes.Find("Player").transform;
         Assert.Equal(new[] { 525f, 1067f, 1609f }, Tiles().Select(t => t.transform.position.z));
         Scenes.Swipe(200, 0);
@@ -38,8 +38,7 @@ public class EndlessTests : Play
     [Fact]
     public void CrashEndsTheRunAndOffersToContinueASecondLaterWhenAnAdIsReady()
     {
-        Advertisement.initialized = true;
-        Load("Endless Mode");
+        Enter("Endless Mode");
         Scenes.Wait(9);
         Assert.Equal(1, Find<AudioSource>("Main Camera").plays);
         Assert.False(Find<MeshRenderer>("Player").enabled);
@@ -50,6 +49,7 @@ public class EndlessTests : Play
         Scenes.Wait(1);
         Assert.True(Scenes.Find("AdsPanel").activeSelf);
         Assert.True(Scenes.Find("Continue").activeSelf);
+        PlayerPrefs.SetInt("AdsOff", 1);
         Advertisement.initialized = false;
         Scenes.Press("StartLevelAgain");
         Assert.Equal("Endless Mode", SceneManager.GetActiveScene().name);

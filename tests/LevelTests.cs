@@ -9,7 +9,7 @@ public class LevelTests : Play
     [Fact]
     public void SwipesSetSidewaysAndForwardSpeedThatStaysWhileThePlayerFalls()
     {
-        Load("Level1");
+        Enter("Level1");
         Transform player = Scenes.Find("Player").transform;
         Scenes.Swipe(-200, 0);
         Scenes.Swipe(0, 200);
@@ -49,8 +49,7 @@ public class LevelTests : Play
     [Fact]
     public void CrashWithAnAdReadyCountsDownNineToZeroThenGameOver()
     {
-        Advertisement.initialized = true;
-        Load("Level1");
+        Enter("Level1");
         Scenes.Wait(5);
         AssertCrashed();
         Assert.True(Scenes.Find("AdsPanel").activeSelf);
@@ -73,6 +72,7 @@ public class LevelTests : Play
     [Fact]
     public void CrashWithNoAdReadyIsGameOverAtOnce()
     {
+        PlayerPrefs.SetInt("AdsOff", 1);
         Load("Level1");
         Scenes.Wait(5);
         AssertCrashed();
@@ -83,7 +83,7 @@ public class LevelTests : Play
     [Fact]
     public void ReachingEndOffersTheNextLevelAndEveryStartSavesTheLevel()
     {
-        Load("Level1");
+        Enter("Level1");
         Assert.Equal(2, PlayerPrefs.GetInt("LevelSaved"));
         Scenes.Swipe(-200, 0);
         Scenes.Wait(7);
@@ -106,7 +106,7 @@ public class LevelTests : Play
     [Fact]
     public void UnlockTriggersStoreTheirFlags()
     {
-        Load("Level1");
+        Enter("Level1");
         foreach (string level in new[] { "Level20", "Level35", "Level50" })
         {
             GameObject trigger = new GameObject(level) { tag = level };
@@ -136,7 +136,7 @@ public class LevelTests : Play
     [Fact]
     public void BackgroundCyclesTenColoursFourSecondsEachAndFreezesWhilePaused()
     {
-        Load("Level1");
+        Enter("Level1");
         ChangeColor colours = Find<ChangeColor>("Main Camera");
         Camera camera = Find<Camera>("Main Camera");
         Assert.Equal(CameraClearFlags.SolidColor, camera.clearFlags);
@@ -154,7 +154,7 @@ public class LevelTests : Play
     [Fact]
     public void FinalLevelCyclesBackgroundAndObstacleTogetherTwoSecondsEach()
     {
-        Load("Level2");
+        Enter("Level2");
         FinalLevelColor colours = Find<FinalLevelColor>("Main Camera");
         Camera camera = Find<Camera>("Main Camera");
         Scenes.Wait(1);
@@ -170,7 +170,7 @@ public class LevelTests : Play
     [Fact]
     public void ExplosionIsGoneTwoScaledSecondsAfterItStarts()
     {
-        Load("Level1");
+        Enter("Level1");
         GameObject explosion = Object.Instantiate(Scenes.Find("Explosion"), Vector3.zero, default);
         Engine.Step(Scenes.Frame);
         Scenes.Press("Pause");
@@ -187,7 +187,7 @@ public class LevelTests : Play
     {
         foreach (string scene in new[] { "Level1", "Endless Mode" })
         {
-            Load(scene);
+            Enter(scene);
             MonoBehaviour mover = scene == "Level1" ? Object.FindObjectOfType<Levizje>() : Object.FindObjectOfType<LevizjeEndless>();
             Transform[] targets = (Transform[])mover.GetType().GetField("target").GetValue(mover);
             float leg = (targets[1].position - targets[0].position).magnitude / (float)mover.GetType().GetField("speed").GetValue(mover);

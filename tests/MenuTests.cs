@@ -61,7 +61,6 @@ public class MenuTests : Play
     [Fact]
     public void UnityInterstitialOnEveryFifthStartPausesAndBannersOnEveryStart()
     {
-        PlayerPrefs.SetInt("AdsOff", 0);
         int banners = BannerView.requests;
         List<int> shown = StartsThatRaise(() => Advertisement.shows, "Level1", 10);
         Assert.Equal(2, shown.Count);
@@ -83,12 +82,12 @@ public class MenuTests : Play
     [Fact]
     public void HighScoreIsTheBestEndlessRunShownTruncated()
     {
-        Load("Endless Mode");
+        Enter("Endless Mode");
         Scenes.Wait(9);
         float crashedAt = Scenes.Find("Player").transform.position.z;
         Assert.Equal(crashedAt, PlayerPrefs.GetFloat("Score"));
         PlayerPrefs.SetFloat("Score", 1000.9f);
-        Scenes.Press("StartLevelAgain");
+        Enter("Endless Mode");
         Scenes.Wait(9);
         Assert.Equal(1000.9f, PlayerPrefs.GetFloat("Score"));
         Scenes.Press("Menu");
@@ -98,7 +97,7 @@ public class MenuTests : Play
     [Fact]
     public void PauseFreezesAndResumeRestores()
     {
-        Load("Level1");
+        Enter("Level1");
         Scenes.Press("Pause");
         Assert.True(Scenes.Find("MenuPanel").activeSelf);
         Assert.Equal(0, Time.timeScale);
@@ -136,7 +135,6 @@ public class MenuTests : Play
     [Fact]
     public void AdMobInterstitialIsRequestedEverySecondStartAndShownPaused()
     {
-        PlayerPrefs.SetInt("AdsOff", 0);
         int requests = InterstitialAd.requests;
         List<int> shown = StartsThatRaise(() => InterstitialAd.shows, "Start", 4);
         Assert.Equal(2, shown.Count);

@@ -8,16 +8,12 @@ using Xunit;
 // The engine stand-in's state is shared, so tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>
-/// Each test starts from a fresh install on the example's scenes, as the example joins them, with ads
-/// off (the purchase flag, set by the test's own call) unless the test turns them on.
-/// </summary>
+/// <summary>Each test starts from a fresh install, ads on, on the example's scenes as the example joins them.</summary>
 public abstract class Play
 {
     protected Play()
     {
         PlayerPrefs.DeleteAll();
-        PlayerPrefs.SetInt("AdsOff", 1);
         Time.timeScale = 1;
         Advertisement.initialized = false;
         Advertisement.result = ShowResult.Finished;
@@ -28,6 +24,13 @@ public abstract class Play
     {
         SceneManager.LoadScene(scene);
         Engine.Step(Scenes.Frame);
+    }
+
+    /// <summary>Loads the scene and, as a player would, closes an interstitial that paused its start.</summary>
+    protected static void Enter(string scene)
+    {
+        Load(scene);
+        if (Time.timeScale == 0) Scenes.Press("Resume");
     }
 
     /// <summary>Starts the scene again and again; returns the starts (from 1) that raised the count, each paused.</summary>
