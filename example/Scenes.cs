@@ -149,11 +149,13 @@ public static class Scenes
     /// <summary>A UI button's click: the public method of that name on the first active script that has one, then a frame.</summary>
     public static bool Press(string button)
     {
-        MonoBehaviour target = scripts.FirstOrDefault(s => s.gameObject.activeSelf
-            && s.GetType().GetMethod(button, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly, Type.EmptyTypes) != null);
-        target?.GetType().GetMethod(button, Type.EmptyTypes).Invoke(target, null);
-        if (target != null) Engine.Step(Frame);
-        return target != null;
+        (MonoBehaviour script, MethodInfo method) click = scripts.Where(s => s.gameObject.activeSelf)
+            .Select(s => (s, s.GetType().GetMethod(button, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly, Type.EmptyTypes)))
+            .FirstOrDefault(c => c.Item2 != null);
+        if (click.method == null) return false;
+        click.method.Invoke(click.script, null);
+        Engine.Step(Frame);
+        return true;
     }
 
     public static GameObject Find(string name) => made.TryGetValue(name, out GameObject found) ? found : null;

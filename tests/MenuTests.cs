@@ -67,15 +67,20 @@ public class MenuTests : Play
         Assert.Equal(5, shown[1] - shown[0]);
         Assert.Equal(banners + 10, BannerView.requests);
         int shows = Advertisement.shows;
-        banners = BannerView.requests;
         Find<GameManager>("GameManager").MenuPanel = null;
         Find<GameManager>("GameManager").ShowAd();
         Assert.Equal(shows, Advertisement.shows);
+    }
+
+    [Fact]
+    public void AdsOffShowsNoAdBannerOrInterstitial()
+    {
         PlayerPrefs.SetInt("AdsOff", 1);
-        Advertisement.initialized = false;
-        for (int start = 0; start < 5; start++) Load("Level1");
+        int shows = Advertisement.shows, banners = BannerView.requests, requests = InterstitialAd.requests;
+        for (int start = 0; start < 5; start++) Load("Start");
         Assert.Equal(shows, Advertisement.shows);
         Assert.Equal(banners, BannerView.requests);
+        Assert.Equal(requests, InterstitialAd.requests);
         Assert.False(Advertisement.initialized);
     }
 
@@ -140,10 +145,6 @@ public class MenuTests : Play
         Assert.Equal(2, shown.Count);
         Assert.Equal(2, shown[1] - shown[0]);
         Assert.Equal(requests + 2, InterstitialAd.requests);
-        requests = InterstitialAd.requests;
-        PlayerPrefs.SetInt("AdsOff", 1);
-        for (int start = 0; start < 2; start++) Load("Start");
-        Assert.Equal(requests, InterstitialAd.requests);
     }
 
     static int StartsUntilRatePrompt()
