@@ -97,6 +97,15 @@ public class GameManager : MonoBehaviour
         MybannerView.LoadAd(request);
     }
 
+    void OnDestroy()
+    {
+        // Releases this scene's banner; the next scene's Start requests its own.
+        if (MybannerView != null)
+        {
+            MybannerView.Destroy();
+        }
+    }
+
     public void PlayeCrashSound()
     {
         myCam.GetComponent<AudioSource>().Play();

@@ -61,6 +61,15 @@ public class InterstialAdMob : MonoBehaviour
         }
     }
 
+    void OnDestroy()
+    {
+        // Releases this scene's interstitial; the next scene's Start requests its own.
+        if (interstitial != null)
+        {
+            interstitial.Destroy();
+        }
+    }
+
     // Update is called once per frame
     void Update()
     {

@@ -24,6 +24,7 @@ namespace GoogleMobileAds.Api
         public static int requests;
         public BannerView(string adUnitId, AdSize adSize, AdPosition position) { }
         public void LoadAd(AdRequest request) => requests++;
+        public void Destroy() { }
     }
 
     public class InterstitialAd
@@ -42,5 +43,6 @@ namespace GoogleMobileAds.Api
 
         public bool IsLoaded() => loaded;
         public void Show() => shows++;
+        public void Destroy() { }
     }
 }

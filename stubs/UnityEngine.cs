@@ -195,6 +195,13 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>Takes the object out of the scene; its woken scripts get OnDestroy.</summary>
+        internal void Leave()
+        {
+            inScene = false;
+            foreach (MonoBehaviour script in components.OfType<MonoBehaviour>().Where(s => s.awake)) script.Call("OnDestroy");
+        }
+
         /// <summary>Calls the message on every script of the object that has it.</summary>
         internal void Send(string message, object argument)
         {
@@ -340,7 +347,7 @@ namespace UnityEngine
             if (pendingScene is int index)
             {
                 pendingScene = null;
-                foreach (GameObject old in objects) old.inScene = false;
+                foreach (GameObject old in objects) old.Leave();
                 objects.Clear();
                 routines.Clear();
                 activeScene = new SceneManagement.Scene { name = buildScenes[index], buildIndex = index };
@@ -365,7 +372,7 @@ namespace UnityEngine
             {
                 if (routines.Contains(routine)) Resume(routine);
             }
-            foreach (GameObject gone in doomed) gone.inScene = false;
+            foreach (GameObject gone in doomed) gone.Leave();
             objects.RemoveAll(doomed.Contains);
             doomed.Clear();
             Input.heldLastFrame = Input.mouseHeld;
