@@ -59,11 +59,11 @@ public class StartSpawner : MonoBehaviour
         GameObject go;
         if (prefabIndex == -1)
         {
-            go = Instantiate (tilePrefabs[RandomPrefabIndex()]) as GameObject;
+            go = Instantiate (tilePrefabs[RandomPrefabIndex()]);
         }
         else
         {
-            go = Instantiate(tilePrefabs[prefabIndex]) as GameObject;
+            go = Instantiate(tilePrefabs[prefabIndex]);
         }
         go.transform.SetParent(transform);
         go.transform.position = Vector3.forward * spawnz;
@@ -88,13 +88,13 @@ public class StartSpawner : MonoBehaviour
         {
             return 0;
         }
-        int Index_Os_Prefabit = lastPrefabIndex;
-        while (Index_Os_Prefabit == lastPrefabIndex)
+        int randomIndex = lastPrefabIndex;
+        while (randomIndex == lastPrefabIndex)
         {
-            Index_Os_Prefabit = Random.Range(0, tilePrefabs.Length);
+            randomIndex = Random.Range(0, tilePrefabs.Length);
         }
 
-        lastPrefabIndex = Index_Os_Prefabit;
-        return Index_Os_Prefabit;
+        lastPrefabIndex = randomIndex;
+        return randomIndex;
     }
 }
